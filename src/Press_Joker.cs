@@ -1,0 +1,769 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Handles the three lifeline buttons; the button's GameObject name decides which lifeline runs.
+/// Shared state goes through PlayerPrefs keys read elsewhere.
+/// </summary>
+[Serializable]
+public class Press_Joker : MonoBehaviour
+{
+	public Material mat_yellow;
+
+	public Material mat_blue;
+
+	public int x;
+
+	public int people_countdown;
+
+	public int random;
+
+	public int random2;
+
+	public string @string;
+
+	public GameObject joker_s;
+
+	public GameObject joker_t;
+
+	public GameObject joker_p;
+
+	public GameObject quest_t;
+
+	public GameObject rep1;
+
+	public GameObject rep2;
+
+	public GameObject rep3;
+
+	public int i;
+
+	public virtual void Start()
+	{
+		// Reads how many wall members are out once, at start; later knock-outs do not change
+		// random or random2.
+		people_countdown = ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint;
+		// With 100 - nb_eteint = 60 remaining, both values fall in 15..29; the upper bound is
+		// exclusive.
+		random = UnityEngine.Random.Range((100 - people_countdown) / 4, (100 - people_countdown) / 2);
+		random2 = UnityEngine.Random.Range((100 - people_countdown) / 4, (100 - people_countdown) / 2);
+		// Clears the per-game lifeline flags, since PlayerPrefs persist across sessions.
+		PlayerPrefs.SetInt("Clic Trust", 0);
+		PlayerPrefs.SetInt("Clic Poll", 0);
+		PlayerPrefs.SetInt("Sametagjoker", 0);
+	}
+
+	/// <summary>
+	/// Runs as a coroutine so the Trust lifeline can hold the result on screen before restoring it.
+	/// </summary>
+	public virtual IEnumerator OnMouseDown()
+	{
+		int i = 0;
+		int x = 0;
+		@string = ((UnityEngine.Object)this).name;
+		// Swapping the question needs Clic_Enable 1, the state where an answer can be clicked.
+		if (@string == "Joker_Switch" || @string == "Change Question")
+		{
+			if (PlayerPrefs.GetInt("Clic_Enable") == 1)
+			{
+				Questions component = GameObject.Find("Question").GetComponent<Questions>();
+				// Calling Start again is what loads a new question.
+				component.Start();
+				joker_s.SetActive(false);
+				// Remaining lifeline buttons shift up 0.18 to close the gap left by the hidden
+				// switch button.
+				if (joker_t.activeSelf == true && joker_p.activeSelf == true)
+				{
+					joker_t.transform.Translate(new Vector3(0f, 0.18f, 0f));
+					joker_p.transform.Translate(new Vector3(0f, 0.18f, 0f));
+				}
+				else if (!joker_t.activeSelf && joker_p.activeSelf == true)
+				{
+					joker_p.transform.Translate(new Vector3(0f, 0.18f, 0f));
+				}
+				else if (joker_t.activeSelf == true && !joker_p.activeSelf)
+				{
+					joker_t.transform.Translate(new Vector3(0f, 0.18f, 0f));
+				}
+				// Clears the tally guard and turns every screen back to the neutral tag so the
+				// next Trust lifeline retallies for the new question.
+				PlayerPrefs.SetInt("Sametagjoker", 0);
+				GameObject[] array = GameObject.FindGameObjectsWithTag("Blue Screen r1");
+				GameObject[] array2 = GameObject.FindGameObjectsWithTag("Blue Screen r2");
+				GameObject[] array3 = GameObject.FindGameObjectsWithTag("Blue Screen r3");
+				i = 0;
+				GameObject[] array4 = array;
+				int num = array4.Length;
+				while (i < num)
+				{
+					array4[i].tag = "Blue Screen";
+					i++;
+				}
+				i = 0;
+				GameObject[] array5 = array2;
+				num = array5.Length;
+				while (i < num)
+				{
+					array5[i].tag = "Blue Screen";
+					i++;
+				}
+				i = 0;
+				GameObject[] array6 = array3;
+				num = array6.Length;
+				while (i < num)
+				{
+					array6[i].tag = "Blue Screen";
+					i++;
+				}
+			}
+		}
+		else if (@string == "Joker_Trust" || @string == "Trust")
+		{
+			// Skipped only when Trust was already used and answering is not enabled.
+			if (PlayerPrefs.GetInt("Clic Trust") != 0 && PlayerPrefs.GetInt("Clic_Enable") != 1)
+			{
+				yield break;
+			}
+			// Sametagjoker guards the roll: screens are assigned answers once per question, so
+			// repeated use shows the same split.
+			if (PlayerPrefs.GetInt("Sametagjoker") == 0)
+			{
+				PlayerPrefs.SetInt("Sametagjoker", 1);
+				GameObject[] array7 = GameObject.FindGameObjectsWithTag("Blue Screen");
+				i = 0;
+				GameObject[] array8 = array7;
+				int num2 = array8.Length;
+				while (i < num2)
+				{
+					// x is 1..100 inclusive; each branch below maps it to an answer. With
+					// difficulty 1 and correct answer 1, x <= 90 picks r1, 91..95 picks r2,
+					// 96..100 picks r3.
+					x = UnityEngine.Random.Range(1, 101);
+					// Higher difficulty lowers the crowd's share for the correct answer, from 90%
+					// at 1 down to 35% for difficulties outside 1..9.
+					if (PlayerPrefs.GetInt("Current Difficulty") == 1)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 90)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 95)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 5)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 95)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 5)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 10)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 2)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 80)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 90)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 10)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 90)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 10)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 20)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 3)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 70)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 85)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 15)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 85)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 15)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 30)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 4)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 75)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 88)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 13)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 88)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 13)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 25)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 5)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 60)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 80)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 20)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 80)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 20)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 40)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 6)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 55)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 78)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 23)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 78)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 23)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 45)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 7)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 50)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 75)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 50)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 75)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 25)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 50)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 8)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 45)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 73)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 28)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 73)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 28)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 55)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("Current Difficulty") == 9)
+					{
+						if (PlayerPrefs.GetInt("reponse") == 1)
+						{
+							if (x <= 40)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 70)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (PlayerPrefs.GetInt("reponse") == 2)
+						{
+							if (x <= 30)
+							{
+								array8[i].tag = "Blue Screen r1";
+							}
+							else if (x <= 70)
+							{
+								array8[i].tag = "Blue Screen r2";
+							}
+							else
+							{
+								array8[i].tag = "Blue Screen r3";
+							}
+						}
+						else if (x <= 30)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 60)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("reponse") == 1)
+					{
+						if (x <= 35)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 68)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (PlayerPrefs.GetInt("reponse") == 2)
+					{
+						if (x <= 33)
+						{
+							array8[i].tag = "Blue Screen r1";
+						}
+						else if (x <= 68)
+						{
+							array8[i].tag = "Blue Screen r2";
+						}
+						else
+						{
+							array8[i].tag = "Blue Screen r3";
+						}
+					}
+					else if (x <= 33)
+					{
+						array8[i].tag = "Blue Screen r1";
+					}
+					else if (x <= 65)
+					{
+						array8[i].tag = "Blue Screen r2";
+					}
+					else
+					{
+						array8[i].tag = "Blue Screen r3";
+					}
+					i++;
+				}
+			}
+			// Any screen still neutral, such as one left untagged by the roll, is sent to the
+			// correct answer.
+			GameObject[] array9 = GameObject.FindGameObjectsWithTag("Blue Screen");
+			i = 0;
+			GameObject[] array10 = array9;
+			int num3 = array10.Length;
+			while (i < num3)
+			{
+				if (PlayerPrefs.GetInt("reponse") == 1)
+				{
+					array10[i].tag = "Blue Screen r1";
+				}
+				else if (PlayerPrefs.GetInt("reponse") == 2)
+				{
+					array10[i].tag = "Blue Screen r2";
+				}
+				else
+				{
+					array10[i].tag = "Blue Screen r3";
+				}
+				i++;
+			}
+			GameObject[] array11 = GameObject.FindGameObjectsWithTag("Blue Screen r1");
+			GameObject[] array12 = GameObject.FindGameObjectsWithTag("Blue Screen r2");
+			GameObject[] array13 = GameObject.FindGameObjectsWithTag("Blue Screen r3");
+			// Stores the combined count of each pair of answers for use elsewhere.
+			PlayerPrefs.SetInt("faux12", array11.Length + array12.Length);
+			PlayerPrefs.SetInt("faux23", array12.Length + array13.Length);
+			PlayerPrefs.SetInt("faux13", array11.Length + array13.Length);
+			// Ties resolve in order A, then B, then C.
+			if (array11.Length >= array12.Length && array11.Length >= array13.Length)
+			{
+				i = 0;
+				GameObject[] array14 = array11;
+				int num4 = array14.Length;
+				while (i < num4)
+				{
+					// Retagging to Yellow Screen removes these screens from the r1/r2/r3 searches
+					// while the result is shown; the text is rewritten on every pass with the same
+					// value.
+					array14[i].tag = "Yellow Screen";
+					((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = "La majorité du mur\na choisi la réponse A\n" + array11.Length + "/" + (100 - ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint);
+					((Renderer)array14[i].GetComponent(typeof(Renderer))).material = mat_yellow;
+					i++;
+				}
+			}
+			else if (array12.Length >= array11.Length && array12.Length >= array13.Length)
+			{
+				i = 0;
+				GameObject[] array15 = array12;
+				int num5 = array15.Length;
+				while (i < num5)
+				{
+					array15[i].tag = "Yellow Screen";
+					((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = "La majorité du mur\na choisi la réponse B\n" + array12.Length + "/" + (100 - ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint);
+					((Renderer)array15[i].GetComponent(typeof(Renderer))).material = mat_yellow;
+					i++;
+				}
+			}
+			else
+			{
+				i = 0;
+				GameObject[] array16 = array13;
+				int num6 = array16.Length;
+				while (i < num6)
+				{
+					array16[i].tag = "Yellow Screen";
+					((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = "La majorité du mur\na choisi la réponse C\n" + array13.Length + "/" + (100 - ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint);
+					((Renderer)array16[i].GetComponent(typeof(Renderer))).material = mat_yellow;
+					i++;
+				}
+			}
+			// Hides the question and answers and sets Clic_Enable 0 so no answer or other lifeline
+			// acts during the reveal.
+			quest_t.SetActive(false);
+			rep1.SetActive(false);
+			rep2.SetActive(false);
+			rep3.SetActive(false);
+			PlayerPrefs.SetInt("Clic Trust", 1);
+			PlayerPrefs.SetInt("Clic_Enable", 0);
+			((GUITexture)GameObject.Find("Question").GetComponent(typeof(GUITexture))).enabled = false;
+			// The six-second pause is how long the majority is shown.
+			yield return new WaitForSeconds(6);
+			GameObject[] screens = GameObject.FindGameObjectsWithTag("Yellow Screen");
+			// Uses the counts captured before the wait, so the same group is restored even though
+			// its tags changed.
+			if (array11.Length >= array12.Length && array11.Length >= array13.Length)
+			{
+				i = 0;
+				GameObject[] array17 = array11;
+				int num7 = array17.Length;
+				while (i < num7)
+				{
+					((Renderer)array17[i].GetComponent(typeof(Renderer))).material = mat_blue;
+					// Majority screens on the correct answer go back to neutral; otherwise they
+					// regain their answer tag. Minority screens keep their tags.
+					if (PlayerPrefs.GetInt("reponse") == 1)
+					{
+						array17[i].tag = "Blue Screen";
+					}
+					else
+					{
+						array17[i].tag = "Blue Screen r1";
+					}
+					i++;
+				}
+			}
+			else if (array12.Length >= array11.Length && array12.Length >= array13.Length)
+			{
+				i = 0;
+				GameObject[] array18 = array12;
+				int num8 = array18.Length;
+				while (i < num8)
+				{
+					((Renderer)array18[i].GetComponent(typeof(Renderer))).material = mat_blue;
+					if (PlayerPrefs.GetInt("reponse") == 2)
+					{
+						array18[i].tag = "Blue Screen";
+					}
+					else
+					{
+						array18[i].tag = "Blue Screen r2";
+					}
+					i++;
+				}
+			}
+			else
+			{
+				i = 0;
+				GameObject[] array19 = array13;
+				int num9 = array19.Length;
+				while (i < num9)
+				{
+					((Renderer)array19[i].GetComponent(typeof(Renderer))).material = mat_blue;
+					if (PlayerPrefs.GetInt("reponse") == 3)
+					{
+						array19[i].tag = "Blue Screen";
+					}
+					else
+					{
+						array19[i].tag = "Blue Screen r3";
+					}
+					i++;
+				}
+			}
+			// Trust is single-use: its button is hidden and Poll moves up into its place.
+			joker_t.SetActive(false);
+			((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = string.Empty;
+			quest_t.SetActive(true);
+			rep1.SetActive(true);
+			rep2.SetActive(true);
+			rep3.SetActive(true);
+			((GUITexture)GameObject.Find("Question").GetComponent(typeof(GUITexture))).enabled = true;
+			PlayerPrefs.SetInt("Clic_Enable", 1);
+			if (joker_p.activeSelf == true)
+			{
+				joker_p.transform.Translate(new Vector3(0f, 0.18f, 0f));
+			}
+		}
+		else if (@string == "Joker_Poll" || @string == "Poll")
+		{
+			if (PlayerPrefs.GetInt("Clic_Enable") == 1)
+			{
+				((GUIText)GameObject.Find("Poll_Text").GetComponent(typeof(GUIText))).text = "Choississez la réponse que vous voulez sonder";
+				// Clic_Enable 2 marks poll mode, where the next answer click is read as the answer
+				// to sample rather than a guess.
+				PlayerPrefs.SetInt("Clic_Enable", 2);
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class tempr : MonoBehaviour
+{
+	public float minuteur;
+
+	public GameObject scrip;
+
+	public tempr()
+	{
+		minuteur = 0.5f;
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// Moves 0.12 units along z every frame, so the speed depends on the frame rate.
+		float newZ = transform.position.z + 0.12f;
+		Vector3 position = transform.position;
+		position.z = newZ;
+		transform.position = position;
+		minuteur -= Time.deltaTime;
+		// Every 0.5 s it restarts the question script on the referenced object.
+		if (!(minuteur > 0f))
+		{
+			minuteur = 0.5f;
+			scrip.GetComponent<Questions>().Start();
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
