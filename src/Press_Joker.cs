@@ -431,7 +431,7 @@ public class Press_Joker : MonoBehaviour
 						}
 						else if (PlayerPrefs.GetInt("reponse") == 2)
 						{
-							if (x <= 50)
+							if (x <= 25)
 							{
 								array8[i].tag = "Blue Screen r1";
 							}
