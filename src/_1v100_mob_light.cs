@@ -193,8 +193,9 @@ public class _1v100_mob_light : MonoBehaviour
 					bip.Play();
 				}
 				i++;
-				// Ends the round early once all 100 have been eliminated, whatever nb_faux says.
-				if (nb_eteint + i == 100)
+				// Ends the round early once all 100 have been eliminated, whatever nb_faux says; ii keeps the
+				// later frames of the round from ending it again.
+				if (nb_eteint + i == 100 && ii == 0)
 				{
 					StartCoroutine(hey());
 				}
