@@ -66,7 +66,7 @@ namespace UnityEngine
 			get { return active; }
 		}
 
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get { return inScene && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
@@ -177,7 +177,7 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		public Vector3 localPosition;
+		internal Vector3 localPosition;
 
 		public Quaternion rotation;
 
