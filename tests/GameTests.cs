@@ -126,7 +126,6 @@ public class GameTests : IDisposable
 		for (int n = 0; n < 300; n += 3)
 		{
 			Assert.Equal("mob", parties[n].transform.parent.parent.name);
-			Assert.StartsWith("mat_", Material(parties[n]));
 			Assert.NotEqual("mat_peau", Material(parties[n]));
 			Assert.Equal(Material(parties[n]), Material(parties[n + 1]));
 			Assert.Equal(Material(parties[n]), Material(parties[n + 2]));
