@@ -215,6 +215,7 @@ public class _1v100_mob_light : MonoBehaviour
 		{
 			elim_screen.SetActive(false);
 			ii = 0;
+			minuteur_elim = 0f;
 		}
 	}
 
