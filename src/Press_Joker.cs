@@ -120,8 +120,8 @@ public class Press_Joker : MonoBehaviour
 		}
 		else if (@string == "Joker_Trust" || @string == "Trust")
 		{
-			// Skipped only when Trust was already used and answering is not enabled.
-			if (PlayerPrefs.GetInt("Clic Trust") != 0 && PlayerPrefs.GetInt("Clic_Enable") != 1)
+			// Skipped when answering is not enabled, as during poll mode or a reveal.
+			if (PlayerPrefs.GetInt("Clic_Enable") != 1)
 			{
 				yield break;
 			}
