@@ -132,7 +132,7 @@ public class Mii_Mob_Generator : MonoBehaviour
             // A new colour is drawn every three parts, so with arms and body tagged per figure,
             // roughly each figure gets one colour, though runs can straddle figures depending on
             // search order.
-            if (nb_ite == 3)
+            if (nb_ite >= 3)
             {
                 random = UnityEngine.Random.Range(0, 8);
                 nb_ite = 0;
