@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -118,15 +117,15 @@ public class _1v100_mob_light : MonoBehaviour
 				x = 2 + UnityEngine.Random.Range(1, 101) * 4;
 				if (x < 10)
 				{
-					@string = RuntimeServices.op_Addition("Cube_00", x);
+					@string = "Cube_00" + x;
 				}
 				else if (x < 100)
 				{
-					@string = RuntimeServices.op_Addition("Cube_0", x);
+					@string = "Cube_0" + x;
 				}
 				else
 				{
-					@string = RuntimeServices.op_Addition("Cube_", x);
+					@string = "Cube_" + x;
 				}
 				if (PlayerPrefs.GetInt("Clic Trust") == 1)
 				{
@@ -209,7 +208,7 @@ public class _1v100_mob_light : MonoBehaviour
 		{
 			elim_screen.SetActive(true);
 			GameObject.Find("People nb").GetComponent<GUIText>().text = (nb_eteint + i).ToString();
-			GameObject.Find("money text").GetComponent<GUIText>().text = RuntimeServices.op_Addition((nb_eteint + i).ToString(), " 000 €");
+			GameObject.Find("money text").GetComponent<GUIText>().text = (nb_eteint + i).ToString() + " 000 €";
 		}
 		if (PlayerPrefs.GetInt("MobScreen") == 0)
 		{
@@ -249,7 +248,7 @@ public class _1v100_mob_light : MonoBehaviour
 			}
 			else
 			{
-				GameObject.Find("guiscore").GetComponent<GUIText>().text = RuntimeServices.op_Addition(GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint.ToString(), " 000 €");
+				GameObject.Find("guiscore").GetComponent<GUIText>().text = GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint.ToString() + " 000 €";
 			}
 			PlayerPrefs.SetInt("test", 1);
 			// Ranks against the stored bests and shifts lower places down, so a new first place
