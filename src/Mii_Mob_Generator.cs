@@ -95,24 +95,24 @@ public class Mii_Mob_Generator : MonoBehaviour
             random = UnityEngine.Random.Range(0, 2);
             if (random == 0)
             {
-                GameObject individual = (GameObject)Instantiate(Mii_Homme, new Vector3(x, y, z), transform.rotation);
+                GameObject individual = Instantiate(Mii_Homme, new Vector3(x, y, z), transform.rotation);
                 // Parenting under mob keeps the whole wall movable as one object; world position
                 // is kept at the spawn point.
                 individual.transform.SetParent(mob.transform);
-                ((Component)((Transform)individual.GetComponentInChildren(typeof(Transform))).Find("Bras_G")).tag = "mii";
-                ((Component)((Transform)individual.GetComponentInChildren(typeof(Transform))).Find("Cheveux")).tag = "mii2";
-                ((Component)((Transform)individual.GetComponentInChildren(typeof(Transform))).Find("Bras_D")).tag = "mii";
-                ((Component)((Transform)individual.GetComponentInChildren(typeof(Transform))).Find("Corps")).tag = "mii";
+                individual.transform.Find("Bras_G").tag = "mii";
+                individual.transform.Find("Cheveux").tag = "mii2";
+                individual.transform.Find("Bras_D").tag = "mii";
+                individual.transform.Find("Corps").tag = "mii";
             }
 
             if (random == 1)
             {
-                GameObject individual2 = (GameObject)Instantiate(Mii_Femme, new Vector3(x, y, z), transform.rotation);
-                individual2.transform.SetParent(mob.transform);
-                ((Component)((Transform)individual2.GetComponentInChildren(typeof(Transform))).Find("Bras_G")).tag = "mii";
-                ((Component)((Transform)individual2.GetComponentInChildren(typeof(Transform))).Find("Cheveux")).tag = "mii2";
-                ((Component)((Transform)individual2.GetComponentInChildren(typeof(Transform))).Find("Bras_D")).tag = "mii";
-                ((Component)((Transform)individual2.GetComponentInChildren(typeof(Transform))).Find("Corps")).tag = "mii";
+                GameObject individual = Instantiate(Mii_Femme, new Vector3(x, y, z), transform.rotation);
+                individual.transform.SetParent(mob.transform);
+                individual.transform.Find("Bras_G").tag = "mii";
+                individual.transform.Find("Cheveux").tag = "mii2";
+                individual.transform.Find("Bras_D").tag = "mii";
+                individual.transform.Find("Corps").tag = "mii";
             }
 
             // Each figure sits 6 units further along -z, so a 14-figure tier spanning from z = 0
@@ -140,49 +140,49 @@ public class Mii_Mob_Generator : MonoBehaviour
 
             if (random == 0)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_rouge;
+                obj.GetComponent<Renderer>().material = mat_rouge;
                 nb_ite++;
             }
 
             if (random == 1)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_bleu;
+                obj.GetComponent<Renderer>().material = mat_bleu;
                 nb_ite++;
             }
 
             if (random == 2)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_vert;
+                obj.GetComponent<Renderer>().material = mat_vert;
                 nb_ite++;
             }
 
             if (random == 3)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_orange;
+                obj.GetComponent<Renderer>().material = mat_orange;
                 nb_ite++;
             }
 
             if (random == 4)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_violet;
+                obj.GetComponent<Renderer>().material = mat_violet;
                 nb_ite++;
             }
 
             if (random == 5)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_cyan;
+                obj.GetComponent<Renderer>().material = mat_cyan;
                 nb_ite++;
             }
 
             if (random == 6)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_vertclair;
+                obj.GetComponent<Renderer>().material = mat_vertclair;
                 nb_ite++;
             }
 
             if (random == 7)
             {
-                ((Renderer)obj.GetComponent(typeof(Renderer))).material = mat_orangefonce;
+                obj.GetComponent<Renderer>().material = mat_orangefonce;
                 nb_ite++;
             }
         }

@@ -18,12 +18,12 @@ namespace UnityEngine
 		}
 
 		// Copies the object with its children, tags and components, at the given place.
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject copy = ((GameObject)original).Copy(null);
+			GameObject copy = ((GameObject)(Object)original).Copy(null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			return copy;
+			return (T)(Object)copy;
 		}
 
 		// The components of that type on the objects active in the scene.
@@ -102,17 +102,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			return components.Find(type.IsInstanceOfType);
-		}
-
-		// The object itself first, then its children.
-		public Component GetComponentInChildren(Type type)
-		{
-			Component found = GetComponent(type);
-			foreach (Transform child in transform.children)
-			{
-				found = found ?? child.gameObject.GetComponentInChildren(type);
-			}
-			return found;
 		}
 
 		// Like the engine, these see only objects active in the hierarchy.
