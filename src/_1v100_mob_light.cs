@@ -39,7 +39,7 @@ public class _1v100_mob_light : MonoBehaviour
 
 	public int random;
 
-	private GameObject Questions;
+	private GameObject question;
 
 	public AudioSource bip;
 
@@ -67,7 +67,7 @@ public class _1v100_mob_light : MonoBehaviour
 		// before the first screen lights.
 		intervalle = UnityEngine.Random.Range(1, 10);
 		intervalle /= 10;
-		Questions = GameObject.Find("Question");
+		question = GameObject.Find("Question");
 		random = UnityEngine.Random.Range(-4, 2);
 		elim_screen = GameObject.Find("Elimination gui");
 		elim_screen.SetActive(false);
@@ -110,7 +110,7 @@ public class _1v100_mob_light : MonoBehaviour
 			minuteur_elim += Time.deltaTime;
 			// A screen lights only after 1.5 s in elimination and once the random gap since the
 			// last screen has passed.
-			if (!(minuteur_elim < 1.5f) && !(minuteur <= intervalle))
+			if (minuteur_elim >= 1.5f && minuteur > intervalle)
 			{
 				// Range(1,101) gives 1 to 100, so x runs over 6, 10, ..., 402. Only every fourth
 				// cube is picked, and the name is padded to three digits.
@@ -275,9 +275,8 @@ public class _1v100_mob_light : MonoBehaviour
 		i = 0;
 		// From now on the offset added to the guess is 2 to 6 instead of -4 to 1.
 		random = UnityEngine.Random.Range(2, 7);
-		Questions.SetActive(true);
-		global::Questions test3 = GameObject.Find("Question").GetComponent<global::Questions>();
-		test3.Start();
+		question.SetActive(true);
+		GameObject.Find("Question").GetComponent<Questions>().Start();
 		PlayerPrefs.SetInt("MobScreen", 0);
 		PlayerPrefs.SetInt("Clic_Enable", 1);
 		GameObject.Find("Son d'ambiance").GetComponent<AudioSource>().volume = 0.05f;

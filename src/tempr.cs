@@ -4,14 +4,9 @@ using UnityEngine;
 [Serializable]
 public class tempr : MonoBehaviour
 {
-	public float minuteur;
+	public float minuteur = 0.5f;
 
 	public GameObject scrip;
-
-	public tempr()
-	{
-		minuteur = 0.5f;
-	}
 
 	public virtual void Start()
 	{
@@ -20,13 +15,12 @@ public class tempr : MonoBehaviour
 	public virtual void Update()
 	{
 		// Moves 0.12 units along z every frame, so the speed depends on the frame rate.
-		float newZ = transform.position.z + 0.12f;
 		Vector3 position = transform.position;
-		position.z = newZ;
+		position.z += 0.12f;
 		transform.position = position;
 		minuteur -= Time.deltaTime;
 		// Every 0.5 s it restarts the question script on the referenced object.
-		if (!(minuteur > 0f))
+		if (minuteur <= 0f)
 		{
 			minuteur = 0.5f;
 			scrip.GetComponent<Questions>().Start();
