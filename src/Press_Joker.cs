@@ -43,7 +43,7 @@ public class Press_Joker : MonoBehaviour
 	{
 		// Reads how many wall members are out once, at start; later knock-outs do not change
 		// random or random2.
-		people_countdown = ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint;
+		people_countdown = GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint;
 		// With 100 - nb_eteint = 60 remaining, both values fall in 15..29; the upper bound is
 		// exclusive.
 		random = UnityEngine.Random.Range((100 - people_countdown) / 4, (100 - people_countdown) / 2);
@@ -61,15 +61,14 @@ public class Press_Joker : MonoBehaviour
 	{
 		int i = 0;
 		int x = 0;
-		@string = ((UnityEngine.Object)this).name;
+		@string = name;
 		// Swapping the question needs Clic_Enable 1, the state where an answer can be clicked.
 		if (@string == "Joker_Switch" || @string == "Change Question")
 		{
 			if (PlayerPrefs.GetInt("Clic_Enable") == 1)
 			{
-				Questions component = GameObject.Find("Question").GetComponent<Questions>();
 				// Calling Start again is what loads a new question.
-				component.Start();
+				GameObject.Find("Question").GetComponent<Questions>().Start();
 				joker_s.SetActive(false);
 				// Remaining lifeline buttons shift up 0.18 to close the gap left by the hidden
 				// switch button.
@@ -93,27 +92,21 @@ public class Press_Joker : MonoBehaviour
 				GameObject[] array2 = GameObject.FindGameObjectsWithTag("Blue Screen r2");
 				GameObject[] array3 = GameObject.FindGameObjectsWithTag("Blue Screen r3");
 				i = 0;
-				GameObject[] array4 = array;
-				int num = array4.Length;
-				while (i < num)
+				while (i < array.Length)
 				{
-					array4[i].tag = "Blue Screen";
+					array[i].tag = "Blue Screen";
 					i++;
 				}
 				i = 0;
-				GameObject[] array5 = array2;
-				num = array5.Length;
-				while (i < num)
+				while (i < array2.Length)
 				{
-					array5[i].tag = "Blue Screen";
+					array2[i].tag = "Blue Screen";
 					i++;
 				}
 				i = 0;
-				GameObject[] array6 = array3;
-				num = array6.Length;
-				while (i < num)
+				while (i < array3.Length)
 				{
-					array6[i].tag = "Blue Screen";
+					array3[i].tag = "Blue Screen";
 					i++;
 				}
 			}
@@ -130,11 +123,9 @@ public class Press_Joker : MonoBehaviour
 			if (PlayerPrefs.GetInt("Sametagjoker") == 0)
 			{
 				PlayerPrefs.SetInt("Sametagjoker", 1);
-				GameObject[] array7 = GameObject.FindGameObjectsWithTag("Blue Screen");
+				GameObject[] array8 = GameObject.FindGameObjectsWithTag("Blue Screen");
 				i = 0;
-				GameObject[] array8 = array7;
-				int num2 = array8.Length;
-				while (i < num2)
+				while (i < array8.Length)
 				{
 					// x is 1..100 inclusive; each branch below maps it to an answer. With
 					// difficulty 1 and correct answer 1, x <= 90 picks r1, 91..95 picks r2,
@@ -596,21 +587,19 @@ public class Press_Joker : MonoBehaviour
 			// correct answer.
 			GameObject[] array9 = GameObject.FindGameObjectsWithTag("Blue Screen");
 			i = 0;
-			GameObject[] array10 = array9;
-			int num3 = array10.Length;
-			while (i < num3)
+			while (i < array9.Length)
 			{
 				if (PlayerPrefs.GetInt("reponse") == 1)
 				{
-					array10[i].tag = "Blue Screen r1";
+					array9[i].tag = "Blue Screen r1";
 				}
 				else if (PlayerPrefs.GetInt("reponse") == 2)
 				{
-					array10[i].tag = "Blue Screen r2";
+					array9[i].tag = "Blue Screen r2";
 				}
 				else
 				{
-					array10[i].tag = "Blue Screen r3";
+					array9[i].tag = "Blue Screen r3";
 				}
 				i++;
 			}
@@ -625,42 +614,36 @@ public class Press_Joker : MonoBehaviour
 			if (array11.Length >= array12.Length && array11.Length >= array13.Length)
 			{
 				i = 0;
-				GameObject[] array14 = array11;
-				int num4 = array14.Length;
-				while (i < num4)
+				while (i < array11.Length)
 				{
 					// Retagging to Yellow Screen removes these screens from the r1/r2/r3 searches
 					// while the result is shown; the text is rewritten on every pass with the same
 					// value.
-					array14[i].tag = "Yellow Screen";
-					((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = "La majorité du mur\na choisi la réponse A\n" + array11.Length + "/" + (100 - ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint);
-					((Renderer)array14[i].GetComponent(typeof(Renderer))).material = mat_yellow;
+					array11[i].tag = "Yellow Screen";
+					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse A\n" + array11.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
+					array11[i].GetComponent<Renderer>().material = mat_yellow;
 					i++;
 				}
 			}
 			else if (array12.Length >= array11.Length && array12.Length >= array13.Length)
 			{
 				i = 0;
-				GameObject[] array15 = array12;
-				int num5 = array15.Length;
-				while (i < num5)
+				while (i < array12.Length)
 				{
-					array15[i].tag = "Yellow Screen";
-					((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = "La majorité du mur\na choisi la réponse B\n" + array12.Length + "/" + (100 - ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint);
-					((Renderer)array15[i].GetComponent(typeof(Renderer))).material = mat_yellow;
+					array12[i].tag = "Yellow Screen";
+					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse B\n" + array12.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
+					array12[i].GetComponent<Renderer>().material = mat_yellow;
 					i++;
 				}
 			}
 			else
 			{
 				i = 0;
-				GameObject[] array16 = array13;
-				int num6 = array16.Length;
-				while (i < num6)
+				while (i < array13.Length)
 				{
-					array16[i].tag = "Yellow Screen";
-					((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = "La majorité du mur\na choisi la réponse C\n" + array13.Length + "/" + (100 - ((_1v100_mob_light)GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint);
-					((Renderer)array16[i].GetComponent(typeof(Renderer))).material = mat_yellow;
+					array13[i].tag = "Yellow Screen";
+					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse C\n" + array13.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
+					array13[i].GetComponent<Renderer>().material = mat_yellow;
 					i++;
 				}
 			}
@@ -672,7 +655,7 @@ public class Press_Joker : MonoBehaviour
 			rep3.SetActive(false);
 			PlayerPrefs.SetInt("Clic Trust", 1);
 			PlayerPrefs.SetInt("Clic_Enable", 0);
-			((GUITexture)GameObject.Find("Question").GetComponent(typeof(GUITexture))).enabled = false;
+			GameObject.Find("Question").GetComponent<GUITexture>().enabled = false;
 			// The six-second pause is how long the majority is shown.
 			yield return new WaitForSeconds(6);
 			GameObject[] screens = GameObject.FindGameObjectsWithTag("Yellow Screen");
@@ -681,20 +664,18 @@ public class Press_Joker : MonoBehaviour
 			if (array11.Length >= array12.Length && array11.Length >= array13.Length)
 			{
 				i = 0;
-				GameObject[] array17 = array11;
-				int num7 = array17.Length;
-				while (i < num7)
+				while (i < array11.Length)
 				{
-					((Renderer)array17[i].GetComponent(typeof(Renderer))).material = mat_blue;
+					array11[i].GetComponent<Renderer>().material = mat_blue;
 					// Majority screens on the correct answer go back to neutral; otherwise they
 					// regain their answer tag. Minority screens keep their tags.
 					if (PlayerPrefs.GetInt("reponse") == 1)
 					{
-						array17[i].tag = "Blue Screen";
+						array11[i].tag = "Blue Screen";
 					}
 					else
 					{
-						array17[i].tag = "Blue Screen r1";
+						array11[i].tag = "Blue Screen r1";
 					}
 					i++;
 				}
@@ -702,18 +683,16 @@ public class Press_Joker : MonoBehaviour
 			else if (array12.Length >= array11.Length && array12.Length >= array13.Length)
 			{
 				i = 0;
-				GameObject[] array18 = array12;
-				int num8 = array18.Length;
-				while (i < num8)
+				while (i < array12.Length)
 				{
-					((Renderer)array18[i].GetComponent(typeof(Renderer))).material = mat_blue;
+					array12[i].GetComponent<Renderer>().material = mat_blue;
 					if (PlayerPrefs.GetInt("reponse") == 2)
 					{
-						array18[i].tag = "Blue Screen";
+						array12[i].tag = "Blue Screen";
 					}
 					else
 					{
-						array18[i].tag = "Blue Screen r2";
+						array12[i].tag = "Blue Screen r2";
 					}
 					i++;
 				}
@@ -721,30 +700,28 @@ public class Press_Joker : MonoBehaviour
 			else
 			{
 				i = 0;
-				GameObject[] array19 = array13;
-				int num9 = array19.Length;
-				while (i < num9)
+				while (i < array13.Length)
 				{
-					((Renderer)array19[i].GetComponent(typeof(Renderer))).material = mat_blue;
+					array13[i].GetComponent<Renderer>().material = mat_blue;
 					if (PlayerPrefs.GetInt("reponse") == 3)
 					{
-						array19[i].tag = "Blue Screen";
+						array13[i].tag = "Blue Screen";
 					}
 					else
 					{
-						array19[i].tag = "Blue Screen r3";
+						array13[i].tag = "Blue Screen r3";
 					}
 					i++;
 				}
 			}
 			// Trust is single-use: its button is hidden and Poll moves up into its place.
 			joker_t.SetActive(false);
-			((GUIText)GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = string.Empty;
+			GameObject.Find("Trust_Text").GetComponent<GUIText>().text = string.Empty;
 			quest_t.SetActive(true);
 			rep1.SetActive(true);
 			rep2.SetActive(true);
 			rep3.SetActive(true);
-			((GUITexture)GameObject.Find("Question").GetComponent(typeof(GUITexture))).enabled = true;
+			GameObject.Find("Question").GetComponent<GUITexture>().enabled = true;
 			PlayerPrefs.SetInt("Clic_Enable", 1);
 			if (joker_p.activeSelf == true)
 			{
@@ -755,7 +732,7 @@ public class Press_Joker : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt("Clic_Enable") == 1)
 			{
-				((GUIText)GameObject.Find("Poll_Text").GetComponent(typeof(GUIText))).text = "Choississez la réponse que vous voulez sonder";
+				GameObject.Find("Poll_Text").GetComponent<GUIText>().text = "Choississez la réponse que vous voulez sonder";
 				// Clic_Enable 2 marks poll mode, where the next answer click is read as the answer
 				// to sample rather than a guess.
 				PlayerPrefs.SetInt("Clic_Enable", 2);
