@@ -37,7 +37,7 @@ public class Questions : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GUIText texte = (GUIText)quest_t.GetComponent(typeof(GUIText));
+		GUIText texte = quest_t.GetComponent<GUIText>();
 		// Draws again until the question differs from the one on screen.
 		object[] question = liste[UnityEngine.Random.Range(0, liste.Length)];
 		while ((string)question[0] == texte.text)
@@ -45,9 +45,9 @@ public class Questions : MonoBehaviour
 			question = liste[UnityEngine.Random.Range(0, liste.Length)];
 		}
 		texte.text = (string)question[0];
-		((GUIText)int1.GetComponent(typeof(GUIText))).text = (string)question[1];
-		((GUIText)int2.GetComponent(typeof(GUIText))).text = (string)question[2];
-		((GUIText)int3.GetComponent(typeof(GUIText))).text = (string)question[3];
+		int1.GetComponent<GUIText>().text = (string)question[1];
+		int2.GetComponent<GUIText>().text = (string)question[2];
+		int3.GetComponent<GUIText>().text = (string)question[3];
 		PlayerPrefs.SetInt("reponse", (int)question[4]);
 		PlayerPrefs.SetInt("Current Difficulty", (int)question[5]);
 	}

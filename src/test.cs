@@ -101,9 +101,9 @@ public class test : MonoBehaviour
 		if (clic == 2)
 		{
 			valid.SetActive(true);
-			((GUITexture) valid.GetComponent(typeof(GUITexture))).texture = valid_yellow;
-			((GUIText) GameObject.Find("Poll_Text").GetComponent(typeof(GUIText))).text = "Voyons combien de personnes\nont choisi la réponse " + lettres[choix - 1];
-			// This blocks further taps during the delays. Line 168 reopens them.
+			valid.GetComponent<GUITexture>().texture = valid_yellow;
+			GameObject.Find("Poll_Text").GetComponent<GUIText>().text = "Voyons combien de personnes\nont choisi la réponse " + lettres[choix - 1];
+			// This blocks further taps during the delays, until the end of the second wait.
 			PlayerPrefs.SetInt("Clic_Enable", 0);
 			yield return new WaitForSeconds(4f);
 			PlayerPrefs.SetInt("Clic Trust", 1);
@@ -155,12 +155,12 @@ public class test : MonoBehaviour
 			GameObject[] choisis = votes[choix - 1];
 			for (int num = 0; num < choisis.Length; num++)
 			{
-				((Renderer) choisis[num].GetComponent(typeof(Renderer))).material = mat_yellow;
+				choisis[num].GetComponent<Renderer>().material = mat_yellow;
 				choisis[num].tag = "Yellow Screen";
-				((GUIText) GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = choisis.Length + " personnes sur " + (100 - ((_1v100_mob_light) GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint).ToString() + "\nont choisi la réponse " + lettres[choix - 1];
+				GameObject.Find("Trust_Text").GetComponent<GUIText>().text = choisis.Length + " personnes sur " + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint).ToString() + "\nont choisi la réponse " + lettres[choix - 1];
 			}
 			quest_t.SetActive(false);
-			((GUITexture) rep.GetComponent(typeof(GUITexture))).enabled = false;
+			rep.GetComponent<GUITexture>().enabled = false;
 			intitule.SetActive(false);
 			for (int num = 0; num < reps.Length; num++)
 			{
@@ -169,8 +169,8 @@ public class test : MonoBehaviour
 					reps[num].SetActive(false);
 				}
 			}
-			((GUITexture) GameObject.Find("Question").GetComponent(typeof(GUITexture))).enabled = false;
-			((GUIText) GameObject.Find("Poll_Text").GetComponent(typeof(GUIText))).text = string.Empty;
+			GameObject.Find("Question").GetComponent<GUITexture>().enabled = false;
+			GameObject.Find("Poll_Text").GetComponent<GUIText>().text = string.Empty;
 			yield return new WaitForSeconds(4f);
 			PlayerPrefs.SetInt("Clic_Enable", 1);
 			rep.SetActive(true);
@@ -178,23 +178,23 @@ public class test : MonoBehaviour
 			// for any later tap.
 			for (int num = 0; num < array1.Length; num++)
 			{
-				((Renderer) array1[num].GetComponent(typeof(Renderer))).material = mat_blue;
+				array1[num].GetComponent<Renderer>().material = mat_blue;
 				array1[num].tag = "Blue Screen r1";
 			}
 			for (int num = 0; num < array2.Length; num++)
 			{
-				((Renderer) array2[num].GetComponent(typeof(Renderer))).material = mat_blue;
+				array2[num].GetComponent<Renderer>().material = mat_blue;
 				array2[num].tag = "Blue Screen r2";
 			}
 			for (int num = 0; num < array3.Length; num++)
 			{
-				((Renderer) array3[num].GetComponent(typeof(Renderer))).material = mat_blue;
+				array3[num].GetComponent<Renderer>().material = mat_blue;
 				array3[num].tag = "Blue Screen r3";
 			}
 			joker_p.SetActive(false);
-			((GUIText) GameObject.Find("Trust_Text").GetComponent(typeof(GUIText))).text = string.Empty;
+			GameObject.Find("Trust_Text").GetComponent<GUIText>().text = string.Empty;
 			quest_t.SetActive(true);
-			((GUITexture) rep.GetComponent(typeof(GUITexture))).enabled = true;
+			rep.GetComponent<GUITexture>().enabled = true;
 			intitule.SetActive(true);
 			for (int num = 0; num < reps.Length; num++)
 			{
@@ -203,29 +203,29 @@ public class test : MonoBehaviour
 					reps[num].SetActive(true);
 				}
 			}
-			((GUITexture) GameObject.Find("Question").GetComponent(typeof(GUITexture))).enabled = true;
+			GameObject.Find("Question").GetComponent<GUITexture>().enabled = true;
 		}
 		else if (clic == 1)
 		{
 			PlayerPrefs.SetInt("Clic_Enable", 0);
 			valid.SetActive(true);
-			((GUITexture) valid.GetComponent(typeof(GUITexture))).texture = valid_white;
+			valid.GetComponent<GUITexture>().texture = valid_white;
 			yield return new WaitForSeconds(4f);
 			int reponse = PlayerPrefs.GetInt("reponse");
 			if (reponse == choix)
 			{
-				((GUITexture) valid.GetComponent(typeof(GUITexture))).texture = valid_green;
+				valid.GetComponent<GUITexture>().texture = valid_green;
 				yield return new WaitForSeconds(2f);
 				valid1.SetActive(false);
 				valid2.SetActive(false);
 				valid3.SetActive(false);
 				PlayerPrefs.SetInt("MobScreen", 1);
 				GameObject.Find("Question").SetActive(false);
-				((AudioSource) GameObject.Find("Son d'ambiance").GetComponent(typeof(AudioSource))).volume = 0.01f;
+				GameObject.Find("Son d'ambiance").GetComponent<AudioSource>().volume = 0.01f;
 			}
 			else
 			{
-				((GUITexture) valid.GetComponent(typeof(GUITexture))).texture = valid_red;
+				valid.GetComponent<GUITexture>().texture = valid_red;
 				// Only the right answer's mark turns green, next to the red one the player chose.
 				GameObject bonne;
 				if (choix != 1 && reponse == 1)
@@ -245,7 +245,7 @@ public class test : MonoBehaviour
 					bonne = valid2;
 				}
 				bonne.SetActive(true);
-				((GUITexture) bonne.GetComponent(typeof(GUITexture))).texture = valid_green;
+				bonne.GetComponent<GUITexture>().texture = valid_green;
 				yield return new WaitForSeconds(2f);
 				Fin_de_partie();
 			}
@@ -267,12 +267,12 @@ public class test : MonoBehaviour
 		{
 			// The upper bound of the integer Random.Range is exclusive, so rolls run from 1 to 100
 			// and match the percentage thresholds.
-			int proca = Random.Range(1, 101);
-			if (proca <= seuils[colonne])
+			int tirage = Random.Range(1, 101);
+			if (tirage <= seuils[colonne])
 			{
 				blue_screen[num].tag = "Blue Screen r1";
 			}
-			else if (proca <= seuils[colonne + 1])
+			else if (tirage <= seuils[colonne + 1])
 			{
 				blue_screen[num].tag = "Blue Screen r2";
 			}
@@ -285,19 +285,19 @@ public class test : MonoBehaviour
 
 	private void Fin_de_partie()
 	{
-		((AudioSource) GameObject.Find("Son d'ambiance").GetComponent(typeof(AudioSource))).volume = 0.01f;
+		GameObject.Find("Son d'ambiance").GetComponent<AudioSource>().volume = 0.01f;
 		Ecran_de_fin.SetActive(true);
 		Ecran_de_bestscore.SetActive(false);
-		int score = ((_1v100_mob_light) GameObject.Find("Mur").GetComponent(typeof(_1v100_mob_light))).nb_eteint;
+		int score = GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint;
 		// A score of 42 displays as "42 000 €". Zero is shown alone so that it does not read "0
 		// 000 €".
 		if (score == 0)
 		{
-			((GUIText) GameObject.Find("guiscore").GetComponent(typeof(GUIText))).text = "0 €";
+			GameObject.Find("guiscore").GetComponent<GUIText>().text = "0 €";
 		}
 		else
 		{
-			((GUIText) GameObject.Find("guiscore").GetComponent(typeof(GUIText))).text = score.ToString() + " 000 €";
+			GameObject.Find("guiscore").GetComponent<GUIText>().text = score.ToString() + " 000 €";
 		}
 		GameObject.Find("Question").SetActive(false);
 		PlayerPrefs.SetInt("test", 1);
