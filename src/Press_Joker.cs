@@ -88,25 +88,25 @@ public class Press_Joker : MonoBehaviour
 				// Clears the tally guard and turns every screen back to the neutral tag so the
 				// next Trust lifeline retallies for the new question.
 				PlayerPrefs.SetInt("Sametagjoker", 0);
-				GameObject[] array = GameObject.FindGameObjectsWithTag("Blue Screen r1");
-				GameObject[] array2 = GameObject.FindGameObjectsWithTag("Blue Screen r2");
-				GameObject[] array3 = GameObject.FindGameObjectsWithTag("Blue Screen r3");
+				GameObject[] screens_r1 = GameObject.FindGameObjectsWithTag("Blue Screen r1");
+				GameObject[] screens_r2 = GameObject.FindGameObjectsWithTag("Blue Screen r2");
+				GameObject[] screens_r3 = GameObject.FindGameObjectsWithTag("Blue Screen r3");
 				i = 0;
-				while (i < array.Length)
+				while (i < screens_r1.Length)
 				{
-					array[i].tag = "Blue Screen";
+					screens_r1[i].tag = "Blue Screen";
 					i++;
 				}
 				i = 0;
-				while (i < array2.Length)
+				while (i < screens_r2.Length)
 				{
-					array2[i].tag = "Blue Screen";
+					screens_r2[i].tag = "Blue Screen";
 					i++;
 				}
 				i = 0;
-				while (i < array3.Length)
+				while (i < screens_r3.Length)
 				{
-					array3[i].tag = "Blue Screen";
+					screens_r3[i].tag = "Blue Screen";
 					i++;
 				}
 			}
@@ -585,65 +585,65 @@ public class Press_Joker : MonoBehaviour
 			}
 			// Any screen still neutral, such as one left untagged by the roll, is sent to the
 			// correct answer.
-			GameObject[] array9 = GameObject.FindGameObjectsWithTag("Blue Screen");
+			GameObject[] screens_blue = GameObject.FindGameObjectsWithTag("Blue Screen");
 			i = 0;
-			while (i < array9.Length)
+			while (i < screens_blue.Length)
 			{
 				if (PlayerPrefs.GetInt("reponse") == 1)
 				{
-					array9[i].tag = "Blue Screen r1";
+					screens_blue[i].tag = "Blue Screen r1";
 				}
 				else if (PlayerPrefs.GetInt("reponse") == 2)
 				{
-					array9[i].tag = "Blue Screen r2";
+					screens_blue[i].tag = "Blue Screen r2";
 				}
 				else
 				{
-					array9[i].tag = "Blue Screen r3";
+					screens_blue[i].tag = "Blue Screen r3";
 				}
 				i++;
 			}
-			GameObject[] array11 = GameObject.FindGameObjectsWithTag("Blue Screen r1");
-			GameObject[] array12 = GameObject.FindGameObjectsWithTag("Blue Screen r2");
-			GameObject[] array13 = GameObject.FindGameObjectsWithTag("Blue Screen r3");
+			GameObject[] screens_r1 = GameObject.FindGameObjectsWithTag("Blue Screen r1");
+			GameObject[] screens_r2 = GameObject.FindGameObjectsWithTag("Blue Screen r2");
+			GameObject[] screens_r3 = GameObject.FindGameObjectsWithTag("Blue Screen r3");
 			// Stores the combined count of each pair of answers for use elsewhere.
-			PlayerPrefs.SetInt("faux12", array11.Length + array12.Length);
-			PlayerPrefs.SetInt("faux23", array12.Length + array13.Length);
-			PlayerPrefs.SetInt("faux13", array11.Length + array13.Length);
+			PlayerPrefs.SetInt("faux12", screens_r1.Length + screens_r2.Length);
+			PlayerPrefs.SetInt("faux23", screens_r2.Length + screens_r3.Length);
+			PlayerPrefs.SetInt("faux13", screens_r1.Length + screens_r3.Length);
 			// Ties resolve in order A, then B, then C.
-			if (array11.Length >= array12.Length && array11.Length >= array13.Length)
+			if (screens_r1.Length >= screens_r2.Length && screens_r1.Length >= screens_r3.Length)
 			{
 				i = 0;
-				while (i < array11.Length)
+				while (i < screens_r1.Length)
 				{
 					// Retagging to Yellow Screen removes these screens from the r1/r2/r3 searches
 					// while the result is shown; the text is rewritten on every pass with the same
 					// value.
-					array11[i].tag = "Yellow Screen";
-					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse A\n" + array11.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
-					array11[i].GetComponent<Renderer>().material = mat_yellow;
+					screens_r1[i].tag = "Yellow Screen";
+					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse A\n" + screens_r1.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
+					screens_r1[i].GetComponent<Renderer>().material = mat_yellow;
 					i++;
 				}
 			}
-			else if (array12.Length >= array11.Length && array12.Length >= array13.Length)
+			else if (screens_r2.Length >= screens_r1.Length && screens_r2.Length >= screens_r3.Length)
 			{
 				i = 0;
-				while (i < array12.Length)
+				while (i < screens_r2.Length)
 				{
-					array12[i].tag = "Yellow Screen";
-					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse B\n" + array12.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
-					array12[i].GetComponent<Renderer>().material = mat_yellow;
+					screens_r2[i].tag = "Yellow Screen";
+					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse B\n" + screens_r2.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
+					screens_r2[i].GetComponent<Renderer>().material = mat_yellow;
 					i++;
 				}
 			}
 			else
 			{
 				i = 0;
-				while (i < array13.Length)
+				while (i < screens_r3.Length)
 				{
-					array13[i].tag = "Yellow Screen";
-					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse C\n" + array13.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
-					array13[i].GetComponent<Renderer>().material = mat_yellow;
+					screens_r3[i].tag = "Yellow Screen";
+					GameObject.Find("Trust_Text").GetComponent<GUIText>().text = "La majorité du mur\na choisi la réponse C\n" + screens_r3.Length + "/" + (100 - GameObject.Find("Mur").GetComponent<_1v100_mob_light>().nb_eteint);
+					screens_r3[i].GetComponent<Renderer>().material = mat_yellow;
 					i++;
 				}
 			}
@@ -661,38 +661,38 @@ public class Press_Joker : MonoBehaviour
 			GameObject[] screens = GameObject.FindGameObjectsWithTag("Yellow Screen");
 			// Uses the counts captured before the wait, so the same group is restored even though
 			// its tags changed.
-			if (array11.Length >= array12.Length && array11.Length >= array13.Length)
+			if (screens_r1.Length >= screens_r2.Length && screens_r1.Length >= screens_r3.Length)
 			{
 				i = 0;
-				while (i < array11.Length)
+				while (i < screens_r1.Length)
 				{
-					array11[i].GetComponent<Renderer>().material = mat_blue;
+					screens_r1[i].GetComponent<Renderer>().material = mat_blue;
 					// Majority screens on the correct answer go back to neutral; otherwise they
 					// regain their answer tag. Minority screens keep their tags.
 					if (PlayerPrefs.GetInt("reponse") == 1)
 					{
-						array11[i].tag = "Blue Screen";
+						screens_r1[i].tag = "Blue Screen";
 					}
 					else
 					{
-						array11[i].tag = "Blue Screen r1";
+						screens_r1[i].tag = "Blue Screen r1";
 					}
 					i++;
 				}
 			}
-			else if (array12.Length >= array11.Length && array12.Length >= array13.Length)
+			else if (screens_r2.Length >= screens_r1.Length && screens_r2.Length >= screens_r3.Length)
 			{
 				i = 0;
-				while (i < array12.Length)
+				while (i < screens_r2.Length)
 				{
-					array12[i].GetComponent<Renderer>().material = mat_blue;
+					screens_r2[i].GetComponent<Renderer>().material = mat_blue;
 					if (PlayerPrefs.GetInt("reponse") == 2)
 					{
-						array12[i].tag = "Blue Screen";
+						screens_r2[i].tag = "Blue Screen";
 					}
 					else
 					{
-						array12[i].tag = "Blue Screen r2";
+						screens_r2[i].tag = "Blue Screen r2";
 					}
 					i++;
 				}
@@ -700,16 +700,16 @@ public class Press_Joker : MonoBehaviour
 			else
 			{
 				i = 0;
-				while (i < array13.Length)
+				while (i < screens_r3.Length)
 				{
-					array13[i].GetComponent<Renderer>().material = mat_blue;
+					screens_r3[i].GetComponent<Renderer>().material = mat_blue;
 					if (PlayerPrefs.GetInt("reponse") == 3)
 					{
-						array13[i].tag = "Blue Screen";
+						screens_r3[i].tag = "Blue Screen";
 					}
 					else
 					{
-						array13[i].tag = "Blue Screen r3";
+						screens_r3[i].tag = "Blue Screen r3";
 					}
 					i++;
 				}
